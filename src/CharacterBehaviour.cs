@@ -106,9 +106,8 @@ public class CharacterBehaviour : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            // The Z key always fires entry 0, even while charBulletIndex is set to 1 by the
-            // power-up.
-            GameObject bullet = Instantiate(charBullets[0], spawnPoint.position, spawnPoint.rotation);
+            // The Z key fires the current bullet: entry 1 while the power-up runs.
+            GameObject bullet = Instantiate(charBullets[charBulletIndex], spawnPoint.position, spawnPoint.rotation);
             Rigidbody2D rigidBullet = bullet.GetComponent<Rigidbody2D>();
             int Speed = bullet.GetComponent<BulletBehaviour>().speed;
             rigidBullet.AddForce(transform.TransformDirection(Vector2.right) * 100 * Speed);

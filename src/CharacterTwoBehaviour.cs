@@ -284,7 +284,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
     // Character damage when there is armor and HP
     private void CharDamage(int dmg)
     {
-        // Armor absorbs a hit first; with armor 3 and damage 5, armor stays 3 and HP loses 2.
+        // Armor absorbs a hit first; with armor 3 and damage 5, armor drops to 0 and HP loses 2.
         if(charArmor >= dmg)
         {
             charArmor -= dmg;
@@ -293,6 +293,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
         {
             int damage = dmg - charArmor;
             charHP -= damage;
+            charArmor = 0;
 
         }
     }

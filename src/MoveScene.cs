@@ -4,14 +4,12 @@ using UnityEngine.SceneManagement;
 public class MoveScene : MonoBehaviour
 {
     [SerializeField] private string loadlevel;
-    /// <summary>
-    /// Compares the collider object to a string, not its tag.
-    /// </summary>
     private void OnTriggerEnter2D(Collider2D coll)
     {
-      if (coll.Equals("Player")){
+      if (coll.gameObject.tag.Equals("Player")){
             print("collided");
             Destroy(coll.gameObject);
+            SceneManager.LoadScene(loadlevel);
         }
     }
 }
