@@ -42,13 +42,19 @@ while ((line = Console.ReadLine()) != null)
         words = words[..^1];
     }
     KeyCode[] keys = new KeyCode[words.Length];
-    if (words.Where((w, i) => !Enum.TryParse(w, out keys[i])).Any())
+    bool known = true;
+    for (int i = 0; i < words.Length; i++)
+    {
+        known &= Enum.TryParse(words[i], out keys[i]);
+    }
+    if (!known)
     {
         Console.WriteLine("keys: " + string.Join(" ", Enum.GetNames<KeyCode>()));
         continue;
     }
-    Level.Step(Math.Max(count, 1), keys);
-    frames += Math.Max(count, 1);
+    count = Math.Max(count, 1);
+    Level.Step(count, keys);
+    frames += count;
 
     if (Host.QuitRequested)
     {
