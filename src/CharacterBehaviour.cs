@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /// <summary>
 /// Player controller that reads input each frame for moving, jumping, firing and the timed bullet
@@ -16,7 +17,7 @@ public class CharacterBehaviour : MonoBehaviour
     /// Indices 0 and 2 are used for firing and index 1 during the power-up, so the list needs at
     /// least three entries.
     /// </summary>
-    [SerializeField]private System.Collections.Generic.List<GameObject> charBullets = new System.Collections.Generic.List<GameObject>();
+    [SerializeField]private List<GameObject> charBullets = new List<GameObject>();
     private int charArmor = 5;
     private float charUltimateBarFill;
     private bool isCharUltBarFull;
@@ -182,7 +183,7 @@ public class CharacterBehaviour : MonoBehaviour
     public int GetcharArmor() { return charArmor; }
     public float GetcharUltimateBarFill() { return charUltimateBarFill; }
     public GameObject GetcharBullets(int i) { return charBullets[i]; }
-    public System.Collections.Generic.List<GameObject> GetCharBulletList() { return charBullets; }
+    public List<GameObject> GetCharBulletList() { return charBullets; }
     public int GetCharCurrentBulletIndex() { return charBulletIndex; }
     /// <summary>
     /// Throws if charBulletIndex is beyond the end of the list.
@@ -195,7 +196,7 @@ public class CharacterBehaviour : MonoBehaviour
     public void SetcharArmor(int armor) { charArmor = armor; }
     public void SetcharUltimateBarFill(float ult) { charUltimateBarFill = ult; }
     public void SetcharBullets(int i, GameObject g) { charBullets[i] = g; }
-    public void SetCharBulletList(System.Collections.Generic.List<GameObject> bullets) { charBullets = bullets; }
+    public void SetCharBulletList(List<GameObject> bullets) { charBullets = bullets; }
     public void SetCharCurrentBulletIndex(int index) { charBulletIndex = index; }
     public void SetCharCurrentBullet(GameObject currBullet) { charBullets[charBulletIndex] = currBullet; }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Collections.Generic;
 
 /// <summary>
 /// Full player controller for the level: movement, firing, pick-ups, armor and health bars, and the
@@ -17,7 +18,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
     /// Index 0 is the normal bullet, 1 the power bullet and 2 the ultimate shot; all three must be
     /// set.
     /// </summary>
-    [SerializeField]private System.Collections.Generic.List<GameObject> charBullets = new System.Collections.Generic.List<GameObject>();
+    [SerializeField]private List<GameObject> charBullets = new List<GameObject>();
     /// <summary>
     /// Armor starts at zero until an armor pick-up is collected.
     /// </summary>
@@ -333,7 +334,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
     public int GetCharArmor() { return charArmor; }
     public float GetCharacterUltBarValue() { return charUltimateBarFill; }
     public GameObject GetCharBullet(int i) { return charBullets[i]; }
-    public System.Collections.Generic.List<GameObject> GetCharacterBulletList() { return charBullets; }
+    public List<GameObject> GetCharacterBulletList() { return charBullets; }
     public int GetCharCurrentBulletIndex() { return charBulletIndex; }
     public GameObject GetCharCurrentBullet() { return charBullets[charBulletIndex]; }
 
@@ -343,7 +344,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
     public void SetCharArmor(int armor) { charArmor = armor; }
     public void SetCharacterUltBarValue(float ultBarVal) { charUltimateBarFill = ultBarVal; }
     public void SetCharBullet(int i, GameObject g) { charBullets[i] = g; }
-    public void SetCharacterBulletList(System.Collections.Generic.List<GameObject> bullets) { charBullets = bullets; }
+    public void SetCharacterBulletList(List<GameObject> bullets) { charBullets = bullets; }
     public void SetCharCurrentBulletIndex(int index) { charBulletIndex = index; }
     public void SetCharCurrentBullet(GameObject currBullet) { charBullets[charBulletIndex] = currBullet; }
 }
