@@ -46,9 +46,9 @@ public class CharacterBehaviour : MonoBehaviour
     {
         //Different additional features of Character
         PlayerMovement();
+        PlayerJump();
         // Order matters: the fire step reads the slider before UltimateTimer refills it in the
         // same frame.
-        PlayerJump();
         PlayerFire();
         UltimateTimer();
         bullet2ndFire();

@@ -62,14 +62,14 @@ public class CharacterTwoBehaviour : MonoBehaviour
     {
         //Player functions
         PlayerMovement();
-        // HPUI runs before GameFinish, which reads the slider, so death is seen in the same frame
-        // the health bar updates.
         PlayerJump();
         PlayerFire();
         UltimateTimer();
         Bullet2ndFire();
         charSpeedUp();
         ArmorUI();
+        // HPUI runs before GameFinish, which reads the slider, so death is seen in the same frame
+        // the health bar updates.
         HPUI();
         GameFinish();
     }
