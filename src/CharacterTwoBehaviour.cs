@@ -39,7 +39,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
     private float bullet2ndPowerUpTimer = 10;
     public Transform spawnPoint;
     private bool isSpeedup;
-    private float Speedx2Timer = 20;
+    private float speedUpTimer = 20;
     //Sound Effects
     public AudioSource aSource;
     public AudioClip BulletSfx;
@@ -218,8 +218,8 @@ public class CharacterTwoBehaviour : MonoBehaviour
             charSpeed = 20;
             // The boost lasts 20 seconds; picking up another while active does not reset the
             // timer.
-            Speedx2Timer -= Time.deltaTime;
-            if (Speedx2Timer <= 0)
+            speedUpTimer -= Time.deltaTime;
+            if (speedUpTimer <= 0)
             {
                 isSpeedup = false;
             }
@@ -227,7 +227,7 @@ public class CharacterTwoBehaviour : MonoBehaviour
         else
         {
             charSpeed = 15;
-            Speedx2Timer = 20;
+            speedUpTimer = 20;
         }
     }
 
